@@ -102,6 +102,11 @@ namespace RensaTor.Common.Base.Compatibility.Net20
             this.action = action;
         }
 
+        public NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction action, object newItem, object oldItem, int index) 
+            : this(action, new object[] { newItem }, new object[] { oldItem }, index) 
+        {
+        }
+
         /// <summary>
         /// NewItems stays empty for a move: the moved items are only in OldItems, and only the two
         /// indexes differ.
