@@ -1,0 +1,9 @@
+using UnityEngine;
+using RensaTor.DongleCommunicator.API;
+
+public partial class BelmeRix_Rx_PortOpen : MonoBehaviour
+{
+    public CyDongleInfo DongleInfo;
+    public RensaTorDongleMgr DongleManager;
+    public RensaTorDongleCommunicator Comm;
+}
