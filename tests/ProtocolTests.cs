@@ -113,5 +113,52 @@ namespace RensaTor.Tests
             Assert.Equal(1, rsp.EnhancedConnectionDetails.SlaveLatency);
             Assert.Equal(0xC8, rsp.EnhancedConnectionDetails.SupervisionTimeout);
         }
+
+        [Fact]
+        public void CommandPacketFramesTheCommandWithItsOpCodeAndLength()
+        {
+            new BelmeRixDongleCmdPacket(new BelmeRixCmdGetDeviceId()).GetBytes(out byte[] empty);
+            Assert.Equal(Hex("4359 00FC 0000"), empty);
+
+            int index = 0;
+            Assert.True(BelmeRixCmdPairingPasskeyResponse.Create(Hex("0400 40E20100 01"), ref index, out var command));
+            new BelmeRixDongleCmdPacket(command).GetBytes(out byte[] framed);
+            Assert.Equal(Hex("4359 9BFE 0700 0400 40E20100 01"), framed);
+        }
+
+        [Fact]
+        public void EventPacketIsReadWholeFromTheStreamOrNotAtAll()
+        {
+            byte[] stream = Hex("BDA7 7E04 0400 00FC 0000 BDA7 0004 0600 00FC 7856");
+            int index = 0;
+
+            Assert.True(BelmeRixDongleEvtPacket.Create(stream, ref index, out var status));
+            Assert.Equal(10, index);
+            Assert.Equal(0x047E, status.OpCode.Value);
+            Assert.Equal(Hex("00FC 0000"), status.ParamsPayload);
+            status.GetBytes(out byte[] written);
+            Assert.Equal(Hex("BDA7 7E04 0400 00FC 0000"), written);
+
+            Assert.False(BelmeRixDongleEvtPacket.Create(stream, ref index, out var cutShort));
+            Assert.Null(cutShort);
+            Assert.Equal(10, index);
+            index = 2;
+            Assert.False(BelmeRixDongleEvtPacket.Create(stream, ref index, out var noHeader));
+        }
+
+        [Fact]
+        public void EventPacketBecomesTheActiveClassForItsOpCode()
+        {
+            int index = 0;
+            Assert.True(BelmeRixDongleEvtPacket.Create(Hex("BDA7 8206 0A00 84FE 03 665544332211 00"), ref index, out var packet));
+
+            Assert.True(BelmeRixDongleEvtPacket.TryCreateEvent(packet, out BelmeRixProtocolCmdBase evt));
+            var peer = Assert.IsType<BelmeRixEvtGetPeerBDAddrRsp>(evt);
+            Assert.Equal(0x112233445566UL, peer.PeerBDAddr.BluetoothDeviceAddress);
+
+            index = 0;
+            Assert.True(BelmeRixDongleEvtPacket.Create(Hex("BDA7 FF07 0000"), ref index, out var unknown));
+            Assert.False(BelmeRixDongleEvtPacket.TryCreateEvent(unknown, out evt));
+        }
     }
 }
