@@ -42,6 +42,7 @@ namespace RensaTor.Tests
             using (new DongleStandIn("COM_DEVICE_ID", 0x12345678))
             using (RensaTorDongleCommunicator comm = Open("COM_DEVICE_ID"))
             {
+                Assert.Same(comm, Open("COM_DEVICE_ID"));
                 var id = Run<BelmeRixEvtGetDeviceIdRsp>(comm, new BelmeRixCmdGetDeviceId());
                 Assert.True(id.IsSuccessful);
                 Assert.True(id.IsRequestCompleted);
