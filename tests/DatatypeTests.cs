@@ -24,16 +24,6 @@ namespace RensaTor.Tests
             Assert.NotEqual(new BelmeRixBdAddr(BelmeRixAutoBdAddrType.BELMERIX_GAP_ADDR_TYPE_PUBLIC, 0x112233445567UL), addr);
         }
 
-        [Theory]
-        [InlineData("665544332211 01")]
-        [InlineData("6655443322")]
-        public void BdAddrWithUnknownTypeOrCutShortFails(string hex)
-        {
-            int index = 0;
-            Assert.False(BelmeRixBdAddr.Create(ProtocolTests.Hex(hex), ref index, out var addr));
-            Assert.Null(addr);
-        }
-
         [Fact]
         public void BdAddrAboveFortyEightBitsIsRefused()
         {
@@ -67,17 +57,6 @@ namespace RensaTor.Tests
 
             uuid.GetBytes(out byte[] bytes);
             Assert.Equal(ProtocolTests.Hex(written), bytes);
-        }
-
-        [Theory]
-        [InlineData("00 0D18")]
-        [InlineData("01 0D")]
-        [InlineData("02 0011223344")]
-        public void UuidWithUnknownTypeOrCutShortFails(string hex)
-        {
-            int index = 0;
-            Assert.False(BelmeRixUUID.Create(ProtocolTests.Hex(hex), ref index, out var uuid));
-            Assert.Null(uuid);
         }
 
         [Fact]

@@ -59,7 +59,13 @@ namespace RensaTor.Tests
         [InlineData(typeof(BelmeRixCmdAddDeviceToWhiteList), "665544")]
         [InlineData(typeof(BelmeRixEvtGetDeviceIdRsp), "00FC 7856")]
         [InlineData(typeof(BelmeRixCmdReliableCharacteristicValueWrites), "0400 02")]
-        public void CreateOnCutShortDataFails(Type type, string hex)
+        // datatypes: an address or UUID type byte with no member, and cut-short values
+        [InlineData(typeof(BelmeRixBdAddr), "665544332211 01")]
+        [InlineData(typeof(BelmeRixBdAddr), "6655443322")]
+        [InlineData(typeof(BelmeRixUUID), "00 0D18")]
+        [InlineData(typeof(BelmeRixUUID), "01 0D")]
+        [InlineData(typeof(BelmeRixUUID), "02 0011223344")]
+        public void CreateOnBadOrCutShortDataFails(Type type, string hex)
         {
             int index = 0;
 
