@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using RensaTor.Common.Base;
 using RensaTor.Common.Base.Compatibility.Net20;
@@ -69,6 +70,29 @@ namespace RensaTor.Tests
         }
 
         [Fact]
+        public void BoundedQueuesWakeTheWriterBlockedOnTheBoundWhenAReaderFreesRoom()
+        {
+            var queue = new BelmeRixSyncQueue<int>(1);
+            AssertAReaderFreesRoomForTheBlockedWriter(queue.SyncRoot, () => queue.Dequeue(), item => queue.Enqueue(item), queue.Dispose);
+            var priorityQueue = new BelmeRixPrioritySyncQueue<int, int>(1);
+            AssertAReaderFreesRoomForTheBlockedWriter(priorityQueue.SyncRoot, () => priorityQueue.Dequeue(),
+                item => priorityQueue.Enqueue(0, item), priorityQueue.Dispose);
+        }
+
+        [Fact]
+        public void QueuesDisposedUnderAWaitingReaderHandOutNothingAndTakeNothingMore()
+        {
+            var queue = new BelmeRixSyncQueue<int>();
+            Assert.False(DisposeWhileAReaderWakes(queue.SyncRoot, () => queue.TryDequeue(out int _, -1), () => queue.Enqueue(5), queue.Dispose));
+            Assert.Throws<ObjectDisposedException>(() => queue.TryEnqueue(6));
+
+            var priorityQueue = new BelmeRixPrioritySyncQueue<int, int>();
+            Assert.False(DisposeWhileAReaderWakes(priorityQueue.SyncRoot, () => priorityQueue.TryDequeue(out int _, -1),
+                () => priorityQueue.Enqueue(0, 5), priorityQueue.Dispose));
+            Assert.Throws<ObjectDisposedException>(() => priorityQueue.TryEnqueue(0, 6));
+        }
+
+        [Fact]
         public void ThreadSafeListKeepsEveryItemAddedFromManyThreads()
         {
             var list = new BelmeRixThreadSafeList<int>();
@@ -87,6 +111,52 @@ namespace RensaTor.Tests
             list.Insert(0, -1);
             Assert.Equal(0, list.IndexOf(-1));
             Assert.DoesNotContain(2500, list);
+        }
+
+        /// <summary>
+        /// Two readers wait on an empty queue of bound 1. A writer, holding the queue's lock, adds
+        /// an item, which wakes the first reader, and blocks on the bound with a second item. The
+        /// first reader's take must wake the writer as well as the second reader.
+        /// </summary>
+        private static void AssertAReaderFreesRoomForTheBlockedWriter(object syncRoot, Func<int> dequeue, Action<int> enqueue, Action dispose)
+        {
+            var read = new List<int>();
+            ThreadStart reader = () => { int item = dequeue(); lock (read) read.Add(item); };
+            var threads = new List<Thread> { StartAndWaitUntilBlocked(reader), StartAndWaitUntilBlocked(reader) };
+            threads.Add(StartAndWaitUntilBlocked(() => { lock (syncRoot) { enqueue(1); enqueue(2); } }));
+
+            bool allDone = threads.TrueForAll(thread => thread.Join(5000));
+            dispose();
+            Assert.True(allDone);
+            Assert.Equal(new[] { 1, 2 }, read.OrderBy(item => item));
+        }
+
+        /// <summary>
+        /// Adds an item for a reader that waits on the queue, and disposes the queue before the
+        /// reader gets the lock back; gives the reader's result.
+        /// </summary>
+        private static bool DisposeWhileAReaderWakes(object syncRoot, Func<bool> tryDequeue, Action enqueue, Action dispose)
+        {
+            bool result = true;
+            Thread reader = StartAndWaitUntilBlocked(() => result = tryDequeue());
+            lock (syncRoot)
+            {
+                enqueue();
+                dispose();
+            }
+            Assert.True(reader.Join(5000));
+            return result;
+        }
+
+        private static Thread StartAndWaitUntilBlocked(ThreadStart body)
+        {
+            var thread = new Thread(() => { try { body(); } catch (ObjectDisposedException) { } }) { IsBackground = true };
+            thread.Start();
+            while (thread.IsAlive && (thread.ThreadState & ThreadState.WaitSleepJoin) == 0)
+            {
+                Thread.Yield();
+            }
+            return thread;
         }
 
         [Fact]

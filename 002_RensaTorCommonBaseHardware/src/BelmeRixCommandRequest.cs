@@ -232,7 +232,9 @@ namespace RensaTor.Common.Base.Hardware
 
         protected void OnRequestTimedOut(BelmeRixCommandRequestTimedOutEventArgs eventArgs)
         {
-            if (m_requestTimedOut != null) m_requestTimedOut(this, eventArgs);
+            // Copied first, so a handler removed after the null check cannot make the call fail.
+            EventHandler<BelmeRixCommandRequestTimedOutEventArgs> handler = m_requestTimedOut;
+            if (handler != null) handler(this, eventArgs);
         }
 
         #endregion

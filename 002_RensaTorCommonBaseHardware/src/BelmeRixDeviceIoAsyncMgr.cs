@@ -45,8 +45,8 @@ namespace RensaTor.Common.Base.Hardware
         private Thread m_requestMgrThread;
         private Thread m_responseMgrThread;
         /// <summary>
-        /// Reset while a request is executing and set when it finishes. It starts unsignaled, so
-        /// responses that arrive before any request has run wait the full SYNC_WAIT_TIME.
+        /// Reset while a request is executing and set when it finishes. It starts signaled, as no
+        /// request runs yet.
         /// </summary>
         private ManualResetEvent m_sync;
 
@@ -107,7 +107,7 @@ namespace RensaTor.Common.Base.Hardware
             m_requestQueue = new BelmeRixPrioritySyncQueue<BelmeRixCommandType, IBelmeRixCommandRequest>();
             m_responseQueue = new BelmeRixPrioritySyncQueue<BelmeRixResponsePriority, BelmeRixDonglePacket>();
 
-            m_sync = new ManualResetEvent(false);
+            m_sync = new ManualResetEvent(true);
 
             m_requestMgrThread = new Thread(RequestWorkerThread);
             // Invariant culture keeps formatting on the worker threads independent of the user's
@@ -226,13 +226,15 @@ namespace RensaTor.Common.Base.Hardware
                         m_sync.Reset();
                         request.Execute();
                         RequestExecuted(request);
-                        // An exception from Execute or RequestExecuted is discarded and the worker
-                        // moves on. m_sync then stays reset, and later response waits end by
-                        // timeout.
-                        m_sync.Set();
                     }
                     catch (Exception ex)
                     { // nop
+                    }
+                    finally
+                    {
+                        // Set even when Execute or RequestExecuted throws, so later responses
+                        // are not held.
+                        m_sync.Set();
                     }
                 }
             }

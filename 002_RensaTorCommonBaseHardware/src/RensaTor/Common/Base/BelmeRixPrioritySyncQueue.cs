@@ -68,6 +68,7 @@ namespace RensaTor.Common.Base
             bool flag;
             lock (this.m_lock)
             {
+                this.CheckDisposed();
                 // A key is created on first use and keeps its empty queue afterwards. A mask set
                 // earlier through SetMask is kept, not reset.
                 if (!this.m_priorityQueue.ContainsKey(key))
@@ -106,10 +107,10 @@ namespace RensaTor.Common.Base
                 }
                 queues.Enqueue(item);
                 // Pulses only when some item can be dequeued. Adding to a masked key does not wake
-                // consumers.
+                // consumers. All waiters wake, so a consumer is not passed over for a producer.
                 if (this.GetUnmaskedQueueCount() > 0)
                 {
-                    Monitor.Pulse(this.m_lock);
+                    Monitor.PulseAll(this.m_lock);
                 }
                 flag = true;
             }
@@ -184,11 +185,13 @@ namespace RensaTor.Common.Base
                     }
                     if (flag)
                     {
-                        // Wakes one waiter, for example a producer blocked on the bound.
-                        Monitor.Pulse(this.m_lock);
+                        // Wakes every waiter, so a producer blocked on the bound is not passed over
+                        // for another consumer.
+                        Monitor.PulseAll(this.m_lock);
                     }
                 }
-                flag1 = flag;
+                // A queue disposed while the reader waited hands out nothing.
+                flag1 = flag && !this.m_disposed;
             }
             return flag1;
         }
@@ -238,7 +241,7 @@ namespace RensaTor.Common.Base
                     this.m_mask[key] = false;
                     if (this.GetUnmaskedQueueCount() > 0)
                     {
-                        Monitor.Pulse(this.m_lock);
+                        Monitor.PulseAll(this.m_lock);
                     }
                 }
             }
@@ -258,7 +261,7 @@ namespace RensaTor.Common.Base
                 }
                 if (this.GetUnmaskedQueueCount() > 0)
                 {
-                    Monitor.Pulse(this.m_lock);
+                    Monitor.PulseAll(this.m_lock);
                 }
             }
         }

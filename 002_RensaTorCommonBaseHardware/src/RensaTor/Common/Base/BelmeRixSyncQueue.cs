@@ -73,6 +73,7 @@ namespace RensaTor.Common.Base
             bool flag;
             lock (this.m_lock)
             {
+                this.CheckDisposed();
                 if (this.m_queue.Count >= this.m_upperBound)
                 {
                     if (milliSecondsTimeout >= 0)
@@ -97,7 +98,9 @@ namespace RensaTor.Common.Base
                     }
                 }
                 this.m_queue.Enqueue(item);
-                Monitor.Pulse(this.m_lock);
+                // Wakes every waiter, so a reader is not passed over for a writer still blocked on
+                // the bound.
+                Monitor.PulseAll(this.m_lock);
                 flag = true;
             }
             return flag;
@@ -153,10 +156,12 @@ namespace RensaTor.Common.Base
                 if (flag && !this.m_disposed)
                 {
                     item = this.m_queue.Dequeue();
-                    // Wakes one waiter, for example a producer blocked on the bound.
-                    Monitor.Pulse(this.m_lock);
+                    // Wakes every waiter, so a producer blocked on the bound is not passed over for
+                    // another consumer.
+                    Monitor.PulseAll(this.m_lock);
                 }
-                flag1 = flag;
+                // A queue disposed while the reader waited hands out nothing.
+                flag1 = flag && !this.m_disposed;
             }
             return flag1;
         }

@@ -249,15 +249,15 @@ namespace RensaTor.Common.Base
         }
 
         /// <summary>
-        /// Throws NullReferenceException when m_msg is null, which can happen through the
-        /// StackTrace constructor.
+        /// A null m_msg, which the constructors allow, hashes as an empty message.
         /// </summary>
         public override int GetHashCode ()
         {
             string exStr = m_exception == null ? "" : m_exception.ToString ();
             string trcStr = m_trace == null ? "" : m_trace.ToString ();
+            string msgStr = m_msg == null ? "" : m_msg;
 
-            return m_errId.GetHashCode () ^ exStr.GetHashCode () ^ m_msg.GetHashCode () ^ trcStr.GetHashCode ();
+            return m_errId.GetHashCode () ^ exStr.GetHashCode () ^ msgStr.GetHashCode () ^ trcStr.GetHashCode ();
         }
 
         /// <summary>
